@@ -25,6 +25,16 @@ public class DynamicLocomotive_Controller : MonoBehaviour {
 	
 	private BoxCollider TriggerBoxCollider;
 	private GameObject EmptyPrefab;
+	private float SectionPosZ;
+	
+	void Awake()
+	{
+		// The train's place in its section, before any activation moves it.
+		if (DynamicLocoObject)
+		{
+			SectionPosZ = DynamicLocoObject.localPosition.z;
+		}
+	}
 	
 	void OnEnable()
 	{
@@ -39,9 +49,6 @@ public class DynamicLocomotive_Controller : MonoBehaviour {
 	}
 	void OnDisable()
 	{
-		// This also runs on disable, so each enable/disable cycle pushes the object 150 units
-		// further along z. It never returns to where it started.
-		SetDynamicLocoMotivePos();
 		LocomotiveActivated = false;
 	}
 
@@ -55,10 +62,10 @@ public class DynamicLocomotive_Controller : MonoBehaviour {
 	{
 		if (DynamicLocoObject)
 		{
-			Vector3 newpos = DynamicLocoObject.position;
-			// Moves the object 75 units further ahead along z.
-			newpos.z += 75f;
-			DynamicLocoObject.transform.position = newpos;
+			Vector3 newpos = DynamicLocoObject.localPosition;
+			// Puts the object 75 units ahead of its place in the section, wherever it was before.
+			newpos.z = SectionPosZ + 75f;
+			DynamicLocoObject.transform.localPosition = newpos;
 		}
 	}
 	

@@ -8,6 +8,7 @@ public class Mat_Item : MonoBehaviour
     
     void Start()
     {
+        MergeMesh();
     }
 
     /// <summary>

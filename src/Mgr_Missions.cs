@@ -586,7 +586,7 @@ public class Mgr_Missions : MonoBehaviour
 		
 		MissionSet [11].MissionValue_A = 10;
 		MissionSet [11].MissionValue_B = 500;
-		MissionSet [11].MissionValue_C = 250;
+		MissionSet [11].MissionValue_C = 200;
 		
 		MissionSet [12].MissionValue_A = 15000;
 		MissionSet [12].MissionValue_B = 250;
@@ -616,7 +616,7 @@ public class Mgr_Missions : MonoBehaviour
 		MissionSet [18].MissionValue_B = 2500;
 		MissionSet [18].MissionValue_C = 50;
 		
-		MissionSet [19].MissionValue_A = 20;
+		MissionSet [19].MissionValue_A = 50;
 		MissionSet [19].MissionValue_B = 100000;
 		MissionSet [19].MissionValue_C = 25;
 		
@@ -643,6 +643,7 @@ public class Mgr_Missions : MonoBehaviour
 		PlayerPrefs.SetInt (MissionSet [9].SaveName_B, 0);
 		PlayerPrefs.SetInt (MissionSet [10].SaveName_A, 0);
 		PlayerPrefs.SetInt (MissionSet [10].SaveName_C, 0);
+		PlayerPrefs.SetInt (MissionSet [12].SaveName_C, 0);
 		PlayerPrefs.SetInt (MissionSet [13].SaveName_A, 0);
 		PlayerPrefs.SetInt (MissionSet [13].SaveName_B, 0);
 		PlayerPrefs.SetInt (MissionSet [13].SaveName_C, 0);

@@ -184,9 +184,7 @@ public class ObstacleManager : MonoBehaviour
 				
 			}
 			
-			// The bound is taken from ObstacleCollection.Count even though this branch swaps
-			// within ObstaclePrefabs.
-			for(int i = Medium_ObstacleCount; i < ObstacleCollection.Count-1; i++)
+			for(int i = Medium_ObstacleCount; i < ObstaclePrefabs.Length-1; i++)
 			{
 				Local = ObstaclePrefabs[i];
 				RandIndex = Random.Range (Medium_ObstacleCount, ObstaclePrefabs.Length-1);

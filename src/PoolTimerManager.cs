@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Every BreakTime1 seconds of running, asks both managers to top up their queues.
+/// Every BreakTime1 seconds of running, asks the obstacle manager to top up its queue.
 /// </summary>
 public class PoolTimerManager : MonoBehaviour {
 
@@ -24,7 +24,6 @@ public class PoolTimerManager : MonoBehaviour {
 		if (PoolTime1 > BreakTime1) 
 		{
 			StartCoroutine(ObstacleManager.Instance.PoolNextObstaclePrefab());
-			StartCoroutine(PoolManager.Instance.PoolNextObstaclePrefab());
 			
 			ResetTime1 = true;
 		}

@@ -259,9 +259,8 @@ public class Shop_Controller : MonoBehaviour {
 	//buttonClick funtion
 	public void OnClick_AidKitBuy()
 	{
-		// The balance must be strictly greater than the price, so exactly 500 coins cannot buy a
-		// 500-coin item.
-		if(TotalCoin > NUC_AidKit)
+		// The balance must cover the price, so exactly 500 coins can buy a 500-coin item.
+		if(TotalCoin >= NUC_AidKit)
 		{
 			// The key count and coin balance are saved before TotalUpdate reloads them, so the
 			// next price is computed from the new count.
@@ -283,7 +282,7 @@ public class Shop_Controller : MonoBehaviour {
 	//buttonClick funtion
 	public void OnClick_MagnetBuy()
 	{
-		if(TotalCoin > NUC_Magnet)
+		if(TotalCoin >= NUC_Magnet)
 		{
 			// The level is saved before TotalUpdate, which reads it back and reprices the next
 			// level.
@@ -305,7 +304,7 @@ public class Shop_Controller : MonoBehaviour {
 	//buttonClick funtion
 	public void OnClick_DoubleXBuy()
 	{
-		if(TotalCoin > NUC_DoubleX)
+		if(TotalCoin >= NUC_DoubleX)
 		{
 			PUL_DoubleX++;
 			
@@ -325,7 +324,7 @@ public class Shop_Controller : MonoBehaviour {
 	//buttonClick funtion
 	public void OnClick_ShieldBuy()
 	{
-		if(TotalCoin > NUC_Shield)
+		if(TotalCoin >= NUC_Shield)
 		{
 			PUL_Shield++;
 			
@@ -345,7 +344,7 @@ public class Shop_Controller : MonoBehaviour {
 	//buttonClick funtion
 	public void OnClick_TurboBuy()
 	{
-		if(TotalCoin > NUC_Turbo)
+		if(TotalCoin >= NUC_Turbo)
 		{
 			PUL_Turbo++;
 			PlayerPrefs.SetInt("PU_TurboLevel", PUL_Turbo);
@@ -363,7 +362,7 @@ public class Shop_Controller : MonoBehaviour {
 	//buttonClick function
 	public void OnClick_SkipMission_1()
 	{
-		if(TotalCoin > NUC_SkipMission1)
+		if(TotalCoin >= NUC_SkipMission1)
 		{
 			 // The mission is skipped before coins are taken and the sets reloaded, so the
 			 // refreshed row shows the next mission.
@@ -385,7 +384,7 @@ public class Shop_Controller : MonoBehaviour {
 	public void OnClick_SkipMission_2()
 	{
 		
-		if(TotalCoin > NUC_SkipMission2)
+		if(TotalCoin >= NUC_SkipMission2)
 		{
 
 			Mgr_Missions.Instance.SkipCurrentMission (1);
@@ -405,7 +404,7 @@ public class Shop_Controller : MonoBehaviour {
 	//buttonClick function
 	public void OnClick_SkipMission_3()
 	{
-		if(TotalCoin > NUC_SkipMission3)
+		if(TotalCoin >= NUC_SkipMission3)
 		{
 
 			Mgr_Missions.Instance.SkipCurrentMission (2);

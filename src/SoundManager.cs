@@ -73,7 +73,7 @@ public class SoundManager : MonoBehaviour
 		
 		Snd_HitDeath_A = Resources.Load("Sounds/Snd_HitDeath_A") as AudioClip;
 		
-		Snd_HitDeath_B = Resources.Load("Sounds/Snd_HitDeath_A") as AudioClip;
+		Snd_HitDeath_B = Resources.Load("Sounds/Snd_HitDeath_B") as AudioClip;
 		
 		Snd_Jump = Resources.Load("Sounds/Snd_Jump") as AudioClip;
 		
