@@ -9,7 +9,7 @@ namespace Example
 {
 	static class Assets
 	{
-		public const int Sections = 30;
+		public const int Sections = 34;
 
 		public static readonly string[] Sounds =
 		{
