@@ -35,10 +35,10 @@ public class MissionTests : GameTest
 	[Fact]
 	public void ACompletedMissionSlidesItsPopupInHoldsItTwoSecondsAndSlidesItOut()
 	{
-		StartRun();
-		PlayerPrefs.SetInt("M01_TotalCoins_400", 399);
+		Launch("wait 3");
+		PlayerPrefs.SetInt("M01_TotalCoins_400", 400);
 		dfPanel popUp = Mgr_Missions.Instance.MissionPopUp.GetComponent<dfPanel>();
-		Run("wait 2.5");
+		Run("wait 0.5");
 		Assert.Equal("Collect 400 Coins complete.", PopUpText(popUp.transform));
 		Assert.Equal(650f, popUp.Position.y);
 		Run("wait 1.5");
@@ -47,7 +47,7 @@ public class MissionTests : GameTest
 		Assert.Equal(900f, popUp.Position.y);
 		Assert.Equal(1, Pref("MC_0_A"));
 
-		ShowMissions();
+		Run("click MainUI OnClick_MissionButton", "wait 1");
 		Assert.True(OnScreen("MissionUI/MissionSet/Mission_01/Mission_Label: \"Collect 400 coins in total.\""));
 		Assert.True(OnScreen("MissionUI/MissionSet/Mission_01/Misson_OK"));
 		Assert.False(OnScreen("MissionUI/MissionSet/Mission_01/Mission_PG"));

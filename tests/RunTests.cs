@@ -135,7 +135,7 @@ public class RunTests : GameTest
 	[Fact]
 	public void BarsLastTenSecondsPlusTwoALevelAreReusedByTheirTypeAndTurboRunsTimeFaster()
 	{
-		StartRun();
+		Launch("wait 3");
 		PlayerPrefs.SetInt("PU_MagnetLevel", 3);
 		PowerUp_Manager.Instance.Pickup_Magnet();
 		PowerUp_Manager.Instance.Pickup_Turbo();
