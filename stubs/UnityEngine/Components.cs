@@ -14,14 +14,14 @@ namespace UnityEngine
 		public Vector3 min, max;
 	}
 
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		static int made;
 		internal readonly int id = ++made;
 		public bool enabled = true;
 
 		/// <summary>The world box, axis-aligned.</summary>
-		public virtual Bounds bounds { get { Vector3 p = transform.position; return new Bounds { min = p, max = p }; } }
+		public abstract Bounds bounds { get; }
 	}
 
 	public class BoxCollider : Collider
@@ -111,18 +111,18 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { Host.GuiLabels.Add(text); }
 	}
 
-	public enum TextureFormat { RGB24, RGBA32 }
+	public enum TextureFormat { RGB24 }
 
 	public class Texture2D : Object
 	{
-		readonly int width, height, channels;
+		const int channels = 3;
+		readonly int width, height;
 		readonly byte[] pixels;
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain)
 		{
 			this.width = width;
 			this.height = height;
-			channels = format == TextureFormat.RGB24 ? 3 : 4;
 			pixels = new byte[width * height * channels];
 		}
 
@@ -143,7 +143,7 @@ namespace UnityEngine
 			MemoryStream header = new MemoryStream();
 			WriteInt(header, width);
 			WriteInt(header, height);
-			header.Write(new byte[] { 8, (byte)(channels == 3 ? 2 : 6), 0, 0, 0 }, 0, 5);
+			header.Write(new byte[] { 8, 2, 0, 0, 0 }, 0, 5);
 			WriteChunk(png, "IHDR", header.ToArray());
 			MemoryStream data = new MemoryStream();
 			using (ZLibStream z = new ZLibStream(data, CompressionLevel.Optimal, true))

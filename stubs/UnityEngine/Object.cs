@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
 
@@ -59,15 +58,9 @@ namespace UnityEngine
 
 		public bool CompareTag(string tag) { return owner.tag == tag; }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type, false); }
-
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -143,8 +136,6 @@ namespace UnityEngine
 
 		public bool isStatic;
 		public string tag = "Untagged";
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -250,8 +241,6 @@ namespace UnityEngine
 		{
 			Host.Send(this, methodName, null, false, options == SendMessageOptions.RequireReceiver);
 		}
-
-		public void SendMessage(string methodName, object value) { Host.Send(this, methodName, value, true, true); }
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
