@@ -224,6 +224,12 @@ namespace UnityEngine
 				if (type == typeof(GameObject)) found.Add(g);
 				else foreach (Component c in g.components) if (type.IsInstanceOfType(c)) found.Add(c);
 			}
+			return Typed(type, found);
+		}
+
+		/// <summary>An array whose element type is the one asked for, as the engine returns.</summary>
+		internal static Object[] Typed<T>(Type type, List<T> found) where T : Object
+		{
 			Array typed = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
 			return (Object[])typed;

@@ -223,9 +223,7 @@ namespace UnityEngine
 		{
 			List<Component> found = new List<Component>();
 			Collect(this, includeInactive, c => { if (type.IsInstanceOfType(c)) found.Add(c); });
-			Array typed = Array.CreateInstance(type, found.Count);
-			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
-			return (Component[])typed;
+			return (Component[])Host.Typed(type, found);
 		}
 
 		static void Collect(GameObject g, bool includeInactive, Action<Component> add)
