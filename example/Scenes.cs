@@ -156,7 +156,8 @@ namespace Example
 		static Transform PopUp(string name)
 		{
 			dfPanel popUp = Panel(name, null);
-			popUp.Position = new Vector3(0f, 900f, 0f);
+			// It rests above the screen's top edge and slides 250 down into view.
+			popUp.Position = new Vector3(0f, 250f, 0f);
 			Label("PopUp_Label", popUp.transform, "");
 			popUp.gameObject.SetActive(false);
 			return popUp.transform;
@@ -172,9 +173,10 @@ namespace Example
 				for (int i = 1; i <= 5; i++) Sprite("Slot_0" + i, level.transform, "Slot_LevelUp");
 				level.gameObject.AddComponent<PowerUpLevel_Controller>();
 				Button("Btn_Buy_" + powerUp, panel.transform, "Buy");
-				Label("Lbl_Coin_" + powerUp, panel.transform, "");
+				Bound("Lbl_Coin_" + powerUp, panel.transform, shop, "NUC_" + powerUp);
 			}
 			Button("Btn_Buy_AidKit", panel.transform, "Buy health kit");
+			Bound("Lbl_Coin_AidKit", panel.transform, shop, "NUC_AidKit");
 			dfLabel[] skipLabels = new dfLabel[3];
 			GameObject[] parents = new GameObject[3], completed = new GameObject[3];
 			for (int i = 0; i < 3; i++)
@@ -182,6 +184,7 @@ namespace Example
 				parents[i] = Panel("Mission_Parent_" + (i + 1), panel.transform).gameObject;
 				skipLabels[i] = Label("Lbl_Mission", parents[i].transform, "");
 				Button("Btn_Skip", parents[i].transform, "Skip");
+				Bound("Lbl_Coin", parents[i].transform, shop, "NUC_SkipMission" + (i + 1));
 				completed[i] = Panel("Mission_Completed_" + (i + 1), panel.transform).gameObject;
 				Label("Lbl_Completed", completed[i].transform, "Completed");
 			}
@@ -197,6 +200,19 @@ namespace Example
 			shop.button_Get_FreeCoins = Button("Btn_FreeCoins", panel.transform, "Free coins");
 			Button("Btn_BuyCoins", panel.transform, "Buy coins");
 			Button("Btn_Back", panel.transform, "Back");
+			Bound("Lbl_TotalCoins", panel.transform, shop, "TotalCoin");
+			Bound("Lbl_TotalKeys", panel.transform, shop, "TotalKey");
+		}
+
+		/// <summary>A label that the GUI's data binding keeps showing a field of the shop.</summary>
+		static void Bound(string name, Transform parent, Shop_Controller shop, string field)
+		{
+			dfLabel label = Label(name, parent, "");
+			dfPropertyBinding binding = label.gameObject.AddComponent<dfPropertyBinding>();
+			binding.DataSource = shop;
+			binding.SourceMember = field;
+			binding.DataTarget = label;
+			binding.TargetMember = "Text";
 		}
 
 		static void Missions()

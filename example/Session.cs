@@ -31,7 +31,10 @@ namespace Example
 			{
 				case "click":
 					GameObject target = Find(words[1]);
-					if (target != null && words.Length > 2) target.SendMessage(words[2]);
+					if (target == null || words.Length < 3) break;
+					// A press reaches only what the player sees: the object or a control below it on screen.
+					if (Array.Exists(target.GetComponentsInChildren<dfControl>(false), Shown)) target.SendMessage(words[2]);
+					else Host.Print("  " + words[1] + " is not on screen");
 					break;
 				case "swipe":
 					Swipe(words[1]);
@@ -102,25 +105,29 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Each control on screen, that is visible and active with every control above it: its
-		/// path, then its text, sprite or bar value.
+		/// Whether the control is on screen: active, and visible with every control above it. The
+		/// GUI's y points up from the screen's top edge, so a control at y above 0 lies off screen.
 		/// </summary>
+		static bool Shown(dfControl control)
+		{
+			for (Transform t = control.transform; t != null; t = t.parent)
+			{
+				dfControl c = t.GetComponent<dfControl>();
+				if (c != null && (!c.IsVisible || c.Position.y > 0f)) return false;
+			}
+			return control.gameObject.activeInHierarchy;
+		}
+
+		/// <summary>Each control on screen: its path, then its text, sprite or bar value.</summary>
 		public static List<string> OnScreen()
 		{
 			List<string> shown = new List<string>();
 			foreach (GameObject g in Host.SceneObjects())
 			{
 				dfControl control = g.GetComponent<dfControl>();
-				if (control == null) continue;
+				if (control == null || !Shown(control)) continue;
 				string path = g.name;
-				bool visible = control.IsVisible;
-				for (Transform t = g.transform.parent; t != null && visible; t = t.parent)
-				{
-					dfControl above = t.GetComponent<dfControl>();
-					visible = above == null || above.IsVisible;
-					path = t.name + "/" + path;
-				}
-				if (!visible) continue;
+				for (Transform t = g.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
 				if (control is dfLabel) path += ": \"" + ((dfLabel)control).Text + "\"";
 				else if (control is dfButton) path += ": [" + ((dfButton)control).Text + "]";
 				else if (control is dfSprite) path += ": sprite " + ((dfSprite)control).SpriteName;

@@ -62,7 +62,9 @@ public class MenuTests : GameTest
 		{
 			Run("click MainUI OnClick_PlayButton");
 			Assert.True(OnScreen("Tutorials"));
-			Run("click Tutorials OnClick_Continue", "click GameOver OnClick_MainMenu");
+			Run("click Tutorials OnClick_Continue");
+			GameManager.Instance.GameOver();
+			Run("click GameOver OnClick_MainMenu");
 			Assert.Equal(i, GameManager.Instance.TutorialsShownCount());
 		}
 		Run("click MainUI OnClick_PlayButton");
@@ -75,9 +77,14 @@ public class MenuTests : GameTest
 	{
 		Launch("wait 3");
 		OpenShop(500);
-		Run("click Shop OnClick_MagnetBuy");
+		Assert.True(OnScreen("Shop/Lbl_Coin_Magnet: \"500\""));
+		Assert.True(OnScreen("Shop/Lbl_Coin_AidKit: \"250\""));
+		Assert.True(OnScreen("Shop/Mission_Parent_2/Lbl_Coin: \"1800\""));
+		Assert.True(OnScreen("Shop/Lbl_TotalCoins: \"500\""));
+		Run("click Shop OnClick_MagnetBuy", "wait 0.1");
 		Assert.Equal(1, Pref("PU_MagnetLevel"));
-		Assert.Equal(0, GameManager.Instance.GetTotalCoins());
+		Assert.True(OnScreen("Shop/Lbl_Coin_Magnet: \"1500\""));
+		Assert.True(OnScreen("Shop/Lbl_TotalCoins: \"0\""));
 		Assert.True(OnScreen("Shop/PL_Magnet/Slot_01: sprite Bead_LevelUp"));
 		Assert.False(OnScreen("BuyCoins"));
 

@@ -15,6 +15,7 @@ public class MissionTests : GameTest
 
 	void ShowMissions()
 	{
+		GameManager.Instance.GameOver();
 		Run("click GameOver OnClick_MainMenu", "wait 1", "click MainUI OnClick_MissionButton", "wait 1");
 	}
 
@@ -40,11 +41,12 @@ public class MissionTests : GameTest
 		dfPanel popUp = Mgr_Missions.Instance.MissionPopUp.GetComponent<dfPanel>();
 		Run("wait 0.5");
 		Assert.Equal("Collect 400 Coins complete.", PopUpText(popUp.transform));
-		Assert.Equal(650f, popUp.Position.y);
+		Assert.Equal(0f, popUp.Position.y);
 		Run("wait 1.5");
-		Assert.Equal(650f, popUp.Position.y);
+		Assert.True(OnScreen("MissionPopUp/PopUp_Label"));
 		Run("wait 1");
-		Assert.Equal(900f, popUp.Position.y);
+		Assert.Equal(250f, popUp.Position.y);
+		Assert.False(OnScreen("MissionPopUp"));
 		Assert.Equal(1, Pref("MC_0_A"));
 
 		Run("click MainUI OnClick_MissionButton", "wait 1");
@@ -75,6 +77,7 @@ public class MissionTests : GameTest
 		PlayerPrefs.SetInt("M39_SingleShields_03", 3);
 		PlayerPrefs.SetInt("M05_SingleCoins_250", 100);
 		PlayerPrefs.SetInt("M04_TotalJumps_25", 7);
+		GameManager.Instance.GameOver();
 		Run("click GameOver OnClick_MainMenu");
 		Assert.Equal(0, Pref("M39_SingleShields_03"));
 		Assert.Equal(0, Pref("M05_SingleCoins_250"));
