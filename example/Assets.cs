@@ -1,7 +1,8 @@
 // The host's part: the blank placeholder assets that the scripts load through Resources. No art
 // and no sound: models are bare renderers, clips are named blanks. The track sections are laid
 // out so that lanes 2 and 3 carry coins, a star and a power-up slot, while trains and barriers
-// stand in lanes 1 and 4; from section 6 on, barriers close lanes 2 and 3 too.
+// stand in lanes 1 and 4; from section 6 on, barriers close lanes 2 and 3 too, lane 3's an
+// overhead one on odd sections.
 using UnityEngine;
 using static Example.Build;
 
@@ -59,7 +60,9 @@ namespace Example
 			if (index >= 6)
 			{
 				Barrier(s, barriers, Lane2, 40f);
-				Barrier(s, barriers, Lane3, 40f);
+				// Odd sections from 7 on have an overhead barrier in lane 3: roll under it.
+				if (index % 2 == 1) Box("OverheadBarrier", barriers, Lane3, 0.8f, 40f, 2f, 4.5f, 0.5f);
+				else Barrier(s, barriers, Lane3, 40f);
 			}
 
 			Transform trains = Tagged("Trains", "Loco_Parent", s).transform;

@@ -133,8 +133,13 @@ public class Player_Controller : MonoBehaviour
 
 		if (Utils.FindParentByTag(Target.transform, "Loco_Parent") || Utils.FindParentByTag(Target.transform, "Barricade_Parent"))
 		{
+			// A roll takes the runner under a barrier that stands clear of the ground.
+			if (RollTime > 0 && Target.bounds.min.y > transform.position.y && Utils.FindParentByTag(Target.transform, "Barricade_Parent"))
+			{
+				Mgr_Missions.Instance.UpdateBarrierRollCount();
+			}
 			// Under a shield a hit is only a stumble and the run goes on.
-			if (PowerUp_Manager.Instance.ShieldActive)
+			else if (PowerUp_Manager.Instance.ShieldActive)
 			{
 				SoundManager.Instance.Play_StumbleSound();
 				Mgr_Missions.Instance.UpdateStumbleCount();

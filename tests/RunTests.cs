@@ -199,6 +199,27 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
+	public void ARollUnderAnOverheadBarrierIsCountedAndMetStandingItEndsTheRun()
+	{
+		StartRun();
+		CompleteMissionSets(8);
+		Transform section = ObstacleManager.Instance.transform.Find("Section_07");
+		section.gameObject.SetActive(true);
+		Transform barrier = section.Find("Barriers").Find("OverheadBarrier");
+		Run("swipe down");
+		barrier.position = new Vector3(Runner.position.x, barrier.position.y, Runner.position.z + 2f);
+		Run("wait 0.3");
+		Assert.True(GameManager.Instance.IsPlayerRunning);
+		Assert.Equal(1, Pref("M26_TotalBarriers_10"));
+
+		Run("wait 0.5");
+		barrier.position = new Vector3(Runner.position.x, barrier.position.y, Runner.position.z + 2f);
+		Run("wait 0.3");
+		Assert.False(GameManager.Instance.IsPlayerRunning);
+		Assert.Equal(1, Pref("M26_TotalBarriers_10"));
+	}
+
+	[Fact]
 	public void ATrainStartsMovingWhenTheRunnerReachesItsTrigger()
 	{
 		StartRun();
