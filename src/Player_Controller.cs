@@ -131,10 +131,11 @@ public class Player_Controller : MonoBehaviour
 			}
 		}
 
-		if (Utils.FindParentByTag(Target.transform, "Loco_Parent") || Utils.FindParentByTag(Target.transform, "Barricade_Parent"))
+		bool Barrier = Utils.FindParentByTag(Target.transform, "Barricade_Parent");
+		if (Utils.FindParentByTag(Target.transform, "Loco_Parent") || Barrier)
 		{
 			// A roll takes the runner under a barrier that stands clear of the ground.
-			if (RollTime > 0 && Target.bounds.min.y > transform.position.y && Utils.FindParentByTag(Target.transform, "Barricade_Parent"))
+			if (Barrier && RollTime > 0 && Target.bounds.min.y > transform.position.y)
 			{
 				Mgr_Missions.Instance.UpdateBarrierRollCount();
 			}

@@ -57,10 +57,10 @@ public abstract class GameTest : IDisposable
 		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToList();
 	}
 
-	/// <summary>Puts the object just ahead of the runner, in its lane, so the runner runs into it.</summary>
+	/// <summary>Puts the object just ahead of the runner, in its lane at its own height, so the runner runs into it.</summary>
 	protected static void AheadOfRunner(Component item)
 	{
-		item.transform.position = Runner.position + new Vector3(0f, 0f, 2f);
+		item.transform.position = new Vector3(Runner.position.x, item.transform.position.y, Runner.position.z + 2f);
 	}
 
 	public void Dispose()

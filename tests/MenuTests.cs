@@ -83,6 +83,7 @@ public class MenuTests : GameTest
 		Assert.True(OnScreen("Shop/Lbl_TotalCoins: \"500\""));
 		Run("click Shop OnClick_MagnetBuy", "wait 0.1");
 		Assert.Equal(1, Pref("PU_MagnetLevel"));
+		Assert.Equal(0, GameManager.Instance.GetTotalCoins());
 		Assert.True(OnScreen("Shop/Lbl_Coin_Magnet: \"1500\""));
 		Assert.True(OnScreen("Shop/Lbl_TotalCoins: \"0\""));
 		Assert.True(OnScreen("Shop/PL_Magnet/Slot_01: sprite Bead_LevelUp"));

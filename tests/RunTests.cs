@@ -207,13 +207,13 @@ public class RunTests : GameTest
 		section.gameObject.SetActive(true);
 		Transform barrier = section.Find("Barriers").Find("OverheadBarrier");
 		Run("swipe down");
-		barrier.position = new Vector3(Runner.position.x, barrier.position.y, Runner.position.z + 2f);
+		AheadOfRunner(barrier);
 		Run("wait 0.3");
 		Assert.True(GameManager.Instance.IsPlayerRunning);
 		Assert.Equal(1, Pref("M26_TotalBarriers_10"));
 
 		Run("wait 0.5");
-		barrier.position = new Vector3(Runner.position.x, barrier.position.y, Runner.position.z + 2f);
+		AheadOfRunner(barrier);
 		Run("wait 0.3");
 		Assert.False(GameManager.Instance.IsPlayerRunning);
 		Assert.Equal(1, Pref("M26_TotalBarriers_10"));
