@@ -187,10 +187,6 @@ public class Mgr_Missions : MonoBehaviour
 	public void ReloadMissionSets() {
 		MissionSet_Current = 0;
 		ResetStuff ();
-		// Both ends of the slide are taken from the panel's current y, so they follow wherever the
-		// panel sits when this runs.
-		Pos_PopUp_Hidden = MissionPopUp.GetComponent<dfPanel> ().Position.y;
-		Pos_PopUp_Visible = Pos_PopUp_Hidden - 250f;
 	}
 
 	void ConstructMissionSet(){

@@ -104,6 +104,17 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
+	public void ASkipWhileTheLevelUpPopupShowsLeavesLaterPopupsSlidingOutToTheStartsHiddenY()
+	{
+		Launch("wait 3");
+		GameManager.Instance.SetCoinCount(10000);
+		Run("click MainUI OnClick_ShopButton", "wait 1", "click Shop OnClick_SkipMission_1", "click Shop OnClick_SkipMission_2",
+			"click Shop OnClick_SkipMission_3", "wait 0.5", "click Shop OnClick_SkipMission_1", "wait 3");
+		Assert.Equal(250f, Mgr_Missions.Instance.MissionPopUp.GetComponent<dfPanel>().Position.y);
+		Assert.False(OnScreen("MissionPopUp"));
+	}
+
+	[Fact]
 	public void SkipPricesRise200ASetUpToACapWithSurchargesForBAndC()
 	{
 		Launch("wait 3");
