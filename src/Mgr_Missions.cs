@@ -768,11 +768,11 @@ public class Mgr_Missions : MonoBehaviour
 				
 				// Finishing this mission can complete the set. CheckForMissionState then moves
 				// MissionSet_Current on, and the B and C checks below read the next set in the
-				// same call.
+				// same call, unless the last set is done and there is none.
 				CheckForMissionState ();
 			}
 
-			if(!MissionSet[MissionSet_Current].MissionCompleted_B && (
+			if(MissionSet_Current < MissionSet.Length && !MissionSet[MissionSet_Current].MissionCompleted_B && (
 				(PlayerPrefs.GetInt (MissionSet [MissionSet_Current].SaveName_B, 0)) >=
 				(MissionSet [MissionSet_Current].MissionValue_B))){
 				
@@ -784,7 +784,7 @@ public class Mgr_Missions : MonoBehaviour
 				CheckForMissionState ();
 			}
 
-			if(!MissionSet[MissionSet_Current].MissionCompleted_C && (
+			if(MissionSet_Current < MissionSet.Length && !MissionSet[MissionSet_Current].MissionCompleted_C && (
 				(PlayerPrefs.GetInt (MissionSet [MissionSet_Current].SaveName_C, 0)) >=
 				(MissionSet [MissionSet_Current].MissionValue_C))){
 				
@@ -1440,10 +1440,13 @@ public class Mgr_Missions : MonoBehaviour
 	//Update checks
 	public bool isMagnetPowerUpNeededForCurrentMission () {
 
-			// Needs MissionSet_Current below 20, since it indexes the current set directly. It
+			// Once all 20 sets are done there is no current set, and nothing is needed. It
 			// matches words in the lowercased name text, so rewording a name changes the result.
 			// "Pick one powerup." does not contain "powerups" and gives false. "magnet" also
 			// matches the magnet-coin missions.
+			if (MissionSet_Current >= MissionSet.Length) {
+				return false;
+			}
 			if (!MissionSet [MissionSet_Current].MissionCompleted_A) {
 				if (MissionSet [MissionSet_Current].MissionName_A.ToLower().Contains ("magnet") || MissionSet [MissionSet_Current].MissionName_A.ToLower().Contains ("powerups")) {
 						return true;
@@ -1468,7 +1471,10 @@ public class Mgr_Missions : MonoBehaviour
 	public bool isShieldPowerUpNeededForCurrentMission () {
 		
 		// Matches "shields", as in "Pickup 5 Shields in total."; the singular would not match.
-		// Needs MissionSet_Current below 20.
+		// Nothing is needed once all 20 sets are done.
+		if (MissionSet_Current >= MissionSet.Length) {
+			return false;
+		}
 		if (!MissionSet [MissionSet_Current].MissionCompleted_A) {
 			if (MissionSet [MissionSet_Current].MissionName_A.ToLower().Contains("shields")) {
 				return true;
@@ -1492,7 +1498,10 @@ public class Mgr_Missions : MonoBehaviour
 
 	public bool isTurboPowerUpNeededForCurrentMission () {
 		
-		// Only set 2 mission A contains "turbo". Needs MissionSet_Current below 20.
+		// Only set 2 mission A contains "turbo". Nothing is needed once all 20 sets are done.
+		if (MissionSet_Current >= MissionSet.Length) {
+			return false;
+		}
 		if (!MissionSet [MissionSet_Current].MissionCompleted_A) {
 			if (MissionSet [MissionSet_Current].MissionName_A.ToLower().Contains("turbo")) {
 				return true;
@@ -1519,8 +1528,11 @@ public class Mgr_Missions : MonoBehaviour
 	//
 	#region UPDATE MISSION STATUS FOR UI USAGE, NOT OVER EVERY FRAME - means a bit hacky.
 	public bool GetMissionStatus(int misssionCount){
-		// 0 is A, 1 is B, and any other value, negative included, is C. Needs MissionSet_Current
-		// below 20.
+		// 0 is A, 1 is B, and any other value, negative included, is C. Once all 20 sets are
+		// done, every mission reads as complete.
+		if (MissionSet_Current >= MissionSet.Length) {
+			return true;
+		}
 		if (misssionCount == 0) {
 			return MissionSet [MissionSet_Current].MissionCompleted_A;
 		} else if (misssionCount == 1) {
@@ -1531,7 +1543,11 @@ public class Mgr_Missions : MonoBehaviour
 	}
 
 	public string GetMissionName(int misssionCount){
-		// Same mapping as GetMissionStatus: 0 is A, 1 is B, anything else is C.
+		// Same mapping as GetMissionStatus: 0 is A, 1 is B, anything else is C. There is no name
+		// once all 20 sets are done.
+		if (MissionSet_Current >= MissionSet.Length) {
+			return string.Empty;
+		}
 		if (misssionCount == 0) {
 			return MissionSet [MissionSet_Current].MissionName_A;
 		} else if (misssionCount == 1) {

@@ -68,6 +68,16 @@ public class MissionTests : GameTest
 		Run("click MainUI OnClick_MissionButton", "wait 1");
 		Assert.True(OnScreen("MissionUI/MissionSet/Mission_01/Mission_Label: \"Jump 50 times in total. 50 remaining\""));
 		Assert.True(OnScreen("MissionUI/MissionSet/LBL_NxtScoreLevel: \"Missions to Level up - x3\""));
+
+		// The last set, finished by its mission A, leaves no current set; the shop still opens.
+		Run("click MissionUI OnClick_BackButton", "wait 1");
+		PlayerPrefs.SetInt("MC_19_B", 1);
+		PlayerPrefs.SetInt("MC_19_C", 1);
+		CompleteMissionSets(19);
+		PlayerPrefs.SetInt("M58_TotalMagnets_20", 50);
+		Run("wait 0.1", "click MainUI OnClick_ShopButton", "wait 1");
+		Assert.Equal(21, GameManager.Instance.Multiplier_Local);
+		Assert.True(OnScreen("Shop/Mission_Completed_3"));
 	}
 
 	[Fact]
