@@ -279,17 +279,19 @@ public class Mgr_DailyMissions : MonoBehaviour
 		else
 		{
 			Reset_All_Missions();
+			DailyMissionSet[MissionIndex].IsMissionOn = true;
 		}
 	}
 
 	private void Reset_All_Missions()
 	{
-		// Only the saved counts are zeroed here. The in-memory counts are replaced the next time
-		// ReCheckMissionIndex reloads them.
+		// The saved and the in-memory counts are zeroed together, so the first step can count at once.
 		MissionIndex = 0;
 		for (int i = 0; i < DailyMissionSet.Length; i++)
 		{
 			PlayerPrefs.SetInt(DailyMissionSet[i].Key_Save_Coins, 0);
+			DailyMissionSet[i].Total_Coins = 0;
+			DailyMissionSet[i].IsMissionComplete = false;
 		}
 	}
 

@@ -230,12 +230,14 @@ public class MissionTests : GameTest
 		Assert.True(OnScreen("MissionUI/DailyMissionSet/D_Mission_02/Mission_CD"));
 		Assert.Contains(Example.Session.OnScreen(), c => System.Text.RegularExpressions.Regex.IsMatch(c, "LBL_Next_Mission: \"\\( Complete mission in : \\d\\d:\\d\\d:\\d\\d \\)\""));
 
+		// Back after a missed day: the chain restarts, and the first run's stars show and count.
 		PlayerPrefs.SetString(DateKey, Day(-2));
-		Mgr_DailyMissions.Instance.CheckIsTodaysMissionOn();
+		Run("quit");
+		StartRun("online");
 		Assert.Equal(0, Pref("Key_Save_Coins_0"));
-		Mgr_DailyMissions.Instance.CheckIsTodaysMissionOn();
-		Assert.True(Mgr_DailyMissions.Instance.isDailyMissionOn());
-		Assert.Equal(0, Mgr_DailyMissions.Instance.DailyMissionCoinsCollection());
+		AheadOfRunner(Active<Star_Controller>().First());
+		Run("wait 0.3");
+		Assert.Equal(1, Pref("Key_Save_Coins_0"));
 	}
 
 	[Theory]
