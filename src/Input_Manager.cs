@@ -31,9 +31,9 @@ public class Input_Manager : MonoBehaviour {
         {
             foreach (Touch touch in Input.touches)
             {
-                // This runs every frame for every touch, so a receiver may get OnDoubleTap on more
-                // than one frame for the same double tap.
-                if (touch.tapCount == 2)
+                // Only the frame the second tap begins counts, so a double tap is sent once however
+                // long the finger stays down.
+                if (touch.tapCount == 2 && touch.phase == TouchPhase.Began)
                 {
                     BroadCastCall("OnDoubleTap");
                 }

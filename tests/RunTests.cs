@@ -76,8 +76,23 @@ public class RunTests : GameTest
 		Assert.Equal(0f, Runner.position.y);
 		Assert.Equal(0.5f, Runner.localScale.y);
 
+		// A double tap held down is sent once.
+		DoubleTaps taps = Runner.gameObject.AddComponent<DoubleTaps>();
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary })
+		{
+			Host.Touch(new Touch { fingerId = 1, phase = phase, tapCount = 2 });
+			Host.Step();
+		}
+		Assert.Equal(1, taps.Count);
+
 		Run("back");
 		Assert.True(Game.Quit);
+	}
+
+	class DoubleTaps : MonoBehaviour
+	{
+		public int Count;
+		void OnDoubleTap() { Count++; }
 	}
 
 	[Fact]
