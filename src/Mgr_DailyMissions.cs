@@ -186,9 +186,10 @@ public class Mgr_DailyMissions : MonoBehaviour
 
 	private void ShowOrHidePopUp(PopUpState Visibility, string Message)
 	{
-		// Every call restarts the slide from its beginning. The label text is changed only when
-		// showing, so a hide ignores Message.
+		// Every call restarts the slide from its beginning, and the hold of a notice still up ends
+		// with it. The label text is changed only when showing, so a hide ignores Message.
 		PopUpTime = 0;
+		IsPopUpVisible = false;
 
 		PState = Visibility;
 

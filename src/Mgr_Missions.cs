@@ -900,8 +900,9 @@ public class Mgr_Missions : MonoBehaviour
 	void ShowOrHidePopUp(PopUpState Visibility, string Message){
 		
 		// A Show while a popup is already up restarts from the hidden position, so the panel jumps
-		// back before sliding in again.
+		// back before sliding in again, and the old hold ends.
 		PopUpTime = 0f;
+		IsPopUpVisible = false;
 		PState = Visibility;
 		
 		if(MissionPopUp != null && PState == PopUpState.Show)

@@ -204,6 +204,8 @@ public class PowerUp_Controller : MonoBehaviour
 			
 			if(StaticLeaf)
 			{
+				// A pickup turned the static leaf off; a new spawn turns it back on.
+				StaticLeaf.gameObject.SetActive(true);
 				StaticLeaf.renderer.enabled = true;
 			}
 			

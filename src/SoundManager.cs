@@ -213,11 +213,11 @@ public class SoundManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Stop is gated too, so a loop started before sound was switched off keeps running.
+	/// Only starting is gated, so a loop started before sound was switched off can still be stopped.
 	/// </summary>
 	public void Play_CounterSound(bool Play)
 	{
-		if(!SoundDisabled)
+		if(!SoundDisabled || !Play)
 		{
 			if(Play)
 			{
