@@ -117,6 +117,9 @@ public class ObstacleManager : MonoBehaviour
 			else
 			{
 				//fill in demo Collection
+				for (int i = 0; i < DemoCollection.Count; i++) {
+					Destroy (DemoCollection [i]);
+				}
 				DemoCollection.Clear ();
 				Object[] DemoPrefabs = Resources.LoadAll (Prefab_Demo_Path);
 				for (int i = 0; i < DemoPrefabs.Length; i++) {
@@ -184,10 +187,10 @@ public class ObstacleManager : MonoBehaviour
 				
 			}
 			
-			for(int i = Medium_ObstacleCount; i < ObstaclePrefabs.Length-1; i++)
+			for(int i = Medium_ObstacleCount; i < ObstaclePrefabs.Length; i++)
 			{
 				Local = ObstaclePrefabs[i];
-				RandIndex = Random.Range (Medium_ObstacleCount, ObstaclePrefabs.Length-1);
+				RandIndex = Random.Range (Medium_ObstacleCount, ObstaclePrefabs.Length);
 				ObstaclePrefabs[i] = ObstaclePrefabs[RandIndex];
 				ObstaclePrefabs[RandIndex] = Local;
 				
@@ -217,10 +220,10 @@ public class ObstacleManager : MonoBehaviour
 				
 			}
 			
-			for(int i = Medium_ObstacleCount; i < ObstacleCollection.Count-1; i++)
+			for(int i = Medium_ObstacleCount; i < ObstacleCollection.Count; i++)
 			{
 				Local = ObstacleCollection[i];
-				RandIndex = Random.Range (Medium_ObstacleCount, ObstacleCollection.Count-1);
+				RandIndex = Random.Range (Medium_ObstacleCount, ObstacleCollection.Count);
 				ObstacleCollection[i] = ObstacleCollection[RandIndex];
 				ObstacleCollection[RandIndex] = Local;
 				
@@ -428,7 +431,8 @@ public class ObstacleManager : MonoBehaviour
 			if(((PrefabsQueueList[i].transform.position.z) < (PlayerPos.z - ObstacleLength)))
 			{
 				PrefabsQueueList[i].SetActive(false);
-				if (InstantiateAndDestroyPrefabs) 
+				// Test-set sections are clones in either mode.
+				if (InstantiateAndDestroyPrefabs || (TestSet != null && TestSet.Count > 0)) 
 				{
 					GameObject DeletingObj = PrefabsQueueList[i];
 					Destroy(DeletingObj);
@@ -452,7 +456,7 @@ public class ObstacleManager : MonoBehaviour
 	/// <summary>
 	/// Clears all sections and cursors and rebuilds the collections. In pooled mode, queued objects
 	/// are only cleared from the list because they are the same objects already destroyed with
-	/// ObstacleCollection.
+	/// ObstacleCollection, but for test-set clones, which are destroyed.
 	/// </summary>
 	public void Reset_SO()
 	{
@@ -468,7 +472,7 @@ public class ObstacleManager : MonoBehaviour
 			
 			ObstacleCollection.Clear();
 			
-			if (InstantiateAndDestroyPrefabs) 
+			if (InstantiateAndDestroyPrefabs || (TestSet != null && TestSet.Count > 0)) 
 			{
 				foreach(GameObject Obj in PrefabsQueueList)
 				{

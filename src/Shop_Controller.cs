@@ -185,8 +185,8 @@ public class Shop_Controller : MonoBehaviour {
 		
 		if(Show)
 		{
-			TotalUpdate();
 			Mgr_Missions.Instance.ReloadMissionSets();
+			TotalUpdate();
 		}
 	}
 	
