@@ -29,7 +29,7 @@ public class Mat_Item : MonoBehaviour
             int x = 0;
             foreach (MeshFilter c in comp)
             {
-                meshFilters[x] = (MeshFilter)c;
+                meshFilters[x] = c;
                 x++;
             }
 
