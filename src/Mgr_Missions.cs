@@ -937,9 +937,9 @@ public class Mgr_Missions : MonoBehaviour
 				Temp_coinCount++;
 			PlayerPrefs.SetInt(MissionSet [0].SaveName_A, Temp_coinCount);
 		} else if (MissionSet_Current == 1 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
-			int Temp_pickCount = PlayerPrefs.GetInt(MissionSet [1].SaveName_B, 0 /* Default - No value */);
-				Temp_pickCount++;
-			PlayerPrefs.SetInt(MissionSet [1].SaveName_B, Temp_pickCount);
+			int Temp_coinCount = PlayerPrefs.GetInt(MissionSet [1].SaveName_B, 0 /* Default - No value */);
+				Temp_coinCount++;
+			PlayerPrefs.SetInt(MissionSet [1].SaveName_B, Temp_coinCount);
 		} else if (MissionSet_Current == 2 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
 			// Coins count only in lanes 2 and 3.
 			if(Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_2 ||
@@ -1124,33 +1124,33 @@ public class Mgr_Missions : MonoBehaviour
 		if (MissionSet_Current == 1 && !MissionSet [MissionSet_Current].MissionCompleted_A) {
 			// Without a default, PlayerPrefs.GetInt returns 0 for a missing key, the same as the
 			// calls that pass 0.
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [1].SaveName_A /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [1].SaveName_A, Temp_powerCount);
+			int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [1].SaveName_A /* Default - No value */);
+			Temp_jumpCount++;
+			PlayerPrefs.SetInt(MissionSet [1].SaveName_A, Temp_jumpCount);
 		} else if (MissionSet_Current == 3 && !MissionSet [MissionSet_Current].MissionCompleted_A) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [3].SaveName_A /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [3].SaveName_A, Temp_powerCount);
+			int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [3].SaveName_A /* Default - No value */);
+			Temp_jumpCount++;
+			PlayerPrefs.SetInt(MissionSet [3].SaveName_A, Temp_jumpCount);
 		} else if (MissionSet_Current == 10 && !MissionSet [MissionSet_Current].MissionCompleted_C) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [10].SaveName_C /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [10].SaveName_C, Temp_powerCount);
+			int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [10].SaveName_C /* Default - No value */);
+			Temp_jumpCount++;
+			PlayerPrefs.SetInt(MissionSet [10].SaveName_C, Temp_jumpCount);
 		} else if (MissionSet_Current == 11 && !MissionSet [MissionSet_Current].MissionCompleted_C) {
 			// Jumps count only in lanes 1 and 4.
 			if(Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_1 || Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_4){
-				int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [11].SaveName_C /* Default - No value */);
-				Temp_powerCount++;
-				PlayerPrefs.SetInt(MissionSet [11].SaveName_C, Temp_powerCount);
+				int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [11].SaveName_C /* Default - No value */);
+				Temp_jumpCount++;
+				PlayerPrefs.SetInt(MissionSet [11].SaveName_C, Temp_jumpCount);
 			}
 		} else if (MissionSet_Current == 13 && !MissionSet [MissionSet_Current].MissionCompleted_A) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [13].SaveName_A /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [13].SaveName_A, Temp_powerCount);
+			int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [13].SaveName_A /* Default - No value */);
+			Temp_jumpCount++;
+			PlayerPrefs.SetInt(MissionSet [13].SaveName_A, Temp_jumpCount);
 		} else if (MissionSet_Current == 15) {
 			if(!MissionSet [15].MissionCompleted_B) {
-				int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [15].SaveName_B /* Default - No value */);
-				Temp_powerCount++;
-				PlayerPrefs.SetInt(MissionSet [15].SaveName_B, Temp_powerCount);
+				int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [15].SaveName_B /* Default - No value */);
+				Temp_jumpCount++;
+				PlayerPrefs.SetInt(MissionSet [15].SaveName_B, Temp_jumpCount);
 			}
 			if(!MissionSet [15].MissionCompleted_C) {
 				PlayerPrefs.SetInt(MissionSet [15].SaveName_C, 0);	//reset the jump count to '0' as we just need the score for this mission.
@@ -1166,33 +1166,33 @@ public class Mgr_Missions : MonoBehaviour
 	public void UpdateRollCount(){
 
 		if (MissionSet_Current == 4 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [4].SaveName_B, 0 /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [4].SaveName_B, Temp_powerCount);
+			int Temp_rollCount = PlayerPrefs.GetInt(MissionSet [4].SaveName_B, 0 /* Default - No value */);
+			Temp_rollCount++;
+			PlayerPrefs.SetInt(MissionSet [4].SaveName_B, Temp_rollCount);
 		} else if (MissionSet_Current == 6 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
 			// Slides count only in lanes 3 and 4.
 			if(Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_3 ||
 			   Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_4 ){
-				int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [6].SaveName_B /* Default - No value */);
-				Temp_powerCount++;
-				PlayerPrefs.SetInt(MissionSet [6].SaveName_B, Temp_powerCount);
+				int Temp_rollCount = PlayerPrefs.GetInt(MissionSet [6].SaveName_B /* Default - No value */);
+				Temp_rollCount++;
+				PlayerPrefs.SetInt(MissionSet [6].SaveName_B, Temp_rollCount);
 			}
 		} else if (MissionSet_Current == 7 && !MissionSet [MissionSet_Current].MissionCompleted_C) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [7].SaveName_C /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [7].SaveName_C, Temp_powerCount);
+			int Temp_rollCount = PlayerPrefs.GetInt(MissionSet [7].SaveName_C /* Default - No value */);
+			Temp_rollCount++;
+			PlayerPrefs.SetInt(MissionSet [7].SaveName_C, Temp_rollCount);
 		} else if (MissionSet_Current == 12 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
 			// On main level - if 1 or 4 lane
 			if(Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_1 ||
 			   Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_4 ){
-				int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [12].SaveName_B, 0 /* Default - No value */);
-				Temp_powerCount++;
-				PlayerPrefs.SetInt(MissionSet [12].SaveName_B, Temp_powerCount);
+				int Temp_rollCount = PlayerPrefs.GetInt(MissionSet [12].SaveName_B, 0 /* Default - No value */);
+				Temp_rollCount++;
+				PlayerPrefs.SetInt(MissionSet [12].SaveName_B, Temp_rollCount);
 			}
 		} else if (MissionSet_Current == 15 && !MissionSet [MissionSet_Current].MissionCompleted_A) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [15].SaveName_A /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [15].SaveName_A, Temp_powerCount);
+			int Temp_rollCount = PlayerPrefs.GetInt(MissionSet [15].SaveName_A /* Default - No value */);
+			Temp_rollCount++;
+			PlayerPrefs.SetInt(MissionSet [15].SaveName_A, Temp_rollCount);
 		} else if (MissionSet_Current == 17) {
 			// Any slide clears the score for set 17 mission B.
 			if(!MissionSet [17].MissionCompleted_B) {
@@ -1203,9 +1203,9 @@ public class Mgr_Missions : MonoBehaviour
 			// with the seconds spent there, and leaving those lanes sets it to 0 once.
 			if(Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_2 ||
 			   Player_Controller.Instance.CurrentLane == Player_Controller.LanePosition.Lane_3 ){
-				int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [18].SaveName_A /* Default - No value */);
-				Temp_powerCount++;
-				PlayerPrefs.SetInt(MissionSet [18].SaveName_A, Temp_powerCount);
+				int Temp_rollCount = PlayerPrefs.GetInt(MissionSet [18].SaveName_A /* Default - No value */);
+				Temp_rollCount++;
+				PlayerPrefs.SetInt(MissionSet [18].SaveName_A, Temp_rollCount);
 			}
 		}
 	}
@@ -1248,25 +1248,25 @@ public class Mgr_Missions : MonoBehaviour
 	public void UpdateStumbleCount(){
 
 		if (MissionSet_Current == 3 && !MissionSet [MissionSet_Current].MissionCompleted_C) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [3].SaveName_C /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [3].SaveName_C, Temp_powerCount);
+			int Temp_stumbleCount = PlayerPrefs.GetInt(MissionSet [3].SaveName_C /* Default - No value */);
+			Temp_stumbleCount++;
+			PlayerPrefs.SetInt(MissionSet [3].SaveName_C, Temp_stumbleCount);
 		} else if (MissionSet_Current == 6 && !MissionSet [MissionSet_Current].MissionCompleted_A) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [6].SaveName_A /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [6].SaveName_A, Temp_powerCount);
+			int Temp_stumbleCount = PlayerPrefs.GetInt(MissionSet [6].SaveName_A /* Default - No value */);
+			Temp_stumbleCount++;
+			PlayerPrefs.SetInt(MissionSet [6].SaveName_A, Temp_stumbleCount);
 		} else if (MissionSet_Current == 8 && !MissionSet [MissionSet_Current].MissionCompleted_C) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [8].SaveName_C /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [8].SaveName_C, Temp_powerCount);
+			int Temp_stumbleCount = PlayerPrefs.GetInt(MissionSet [8].SaveName_C /* Default - No value */);
+			Temp_stumbleCount++;
+			PlayerPrefs.SetInt(MissionSet [8].SaveName_C, Temp_stumbleCount);
 		} else if (MissionSet_Current == 16 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [16].SaveName_B /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [16].SaveName_B, Temp_powerCount);
+			int Temp_stumbleCount = PlayerPrefs.GetInt(MissionSet [16].SaveName_B /* Default - No value */);
+			Temp_stumbleCount++;
+			PlayerPrefs.SetInt(MissionSet [16].SaveName_B, Temp_stumbleCount);
 		} else if (MissionSet_Current == 19 && !MissionSet [MissionSet_Current].MissionCompleted_C) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [19].SaveName_C, 0 /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [19].SaveName_C, Temp_powerCount);
+			int Temp_stumbleCount = PlayerPrefs.GetInt(MissionSet [19].SaveName_C, 0 /* Default - No value */);
+			Temp_stumbleCount++;
+			PlayerPrefs.SetInt(MissionSet [19].SaveName_C, Temp_stumbleCount);
 		}
 
 	}
@@ -1309,22 +1309,22 @@ public class Mgr_Missions : MonoBehaviour
 	//
 	public void UpdateBarrierJumpCount(){
 		if (MissionSet_Current == 7 && !MissionSet [MissionSet_Current].MissionCompleted_A) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [7].SaveName_A, 0 /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [7].SaveName_A, Temp_powerCount);
+			int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [7].SaveName_A, 0 /* Default - No value */);
+			Temp_jumpCount++;
+			PlayerPrefs.SetInt(MissionSet [7].SaveName_A, Temp_jumpCount);
 		} else if (MissionSet_Current == 14 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [14].SaveName_B, 0 /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [14].SaveName_B, Temp_powerCount);
+			int Temp_jumpCount = PlayerPrefs.GetInt(MissionSet [14].SaveName_B, 0 /* Default - No value */);
+			Temp_jumpCount++;
+			PlayerPrefs.SetInt(MissionSet [14].SaveName_B, Temp_jumpCount);
 		}
 	}
 
 	//
 	public void UpdateBarrierRollCount(){
 		if (MissionSet_Current == 8 && !MissionSet [MissionSet_Current].MissionCompleted_B) {
-			int Temp_powerCount = PlayerPrefs.GetInt(MissionSet [8].SaveName_B /* Default - No value */);
-			Temp_powerCount++;
-			PlayerPrefs.SetInt(MissionSet [8].SaveName_B, Temp_powerCount);
+			int Temp_rollCount = PlayerPrefs.GetInt(MissionSet [8].SaveName_B /* Default - No value */);
+			Temp_rollCount++;
+			PlayerPrefs.SetInt(MissionSet [8].SaveName_B, Temp_rollCount);
 		}
 	}
 
