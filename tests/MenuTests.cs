@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Sound, Play, the shop, remove ads, social and the pause panel (jobs 2, 3, 13 to 16).</summary>
+/// <summary>Sound, Play, the shop, remove ads, social and the pause panel.</summary>
 public class MenuTests : GameTest
 {
 	static string SoundIcon { get { return MainUI_Controller.Instance.Icon_Sound.GetComponent<dfSprite>().SpriteName; } }

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Missions and daily missions (jobs 11 and 12), and the mends in the first commit.</summary>
+/// <summary>Missions and daily missions, and the death sounds, pooled trains and shuffle they rest on.</summary>
 public class MissionTests : GameTest
 {
 	const string DateKey = "KEY_MISSION_COMPLETED_DATE";

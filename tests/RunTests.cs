@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The run: track, controls, coins, power-ups, obstacles, score and game over (jobs 4 to 10).</summary>
+/// <summary>The run: track, controls, coins, power-ups, obstacles, score and game over.</summary>
 public class RunTests : GameTest
 {
 	static float[] Laid()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start, the camera and effects, and Utils (jobs 1, 17 and 18).</summary>
+/// <summary>The start, the camera and effects, and Utils.</summary>
 public class StartTests : GameTest
 {
 	[Fact]
